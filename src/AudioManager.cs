@@ -95,8 +95,7 @@ public class AudioManager : MonoBehaviour
     {
         foreach (Sound s in sounds)
         {
-            // Only a sound whose name is exactly "s" follows the SFX slider.
-            if (s.name == "s")
+            if (s.name != "AstralProjection")
             {
                 s.source.volume = sfx.value;
             }

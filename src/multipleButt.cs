@@ -21,8 +21,8 @@ public class multipleButt : MonoBehaviour
     {
         // Needs an open cap and both buttons at once; Stage3 is set true and never cleared here.
         cap = GameObject.FindGameObjectWithTag("Cap");
-        button1Active = button1Activated.GetComponent<ButtonActivated>().isButtonActivated;
-        button2Active = button2Activated.GetComponent<ButtonActivated>().isButtonActivated;
+        button1Active = button1Activated.GetComponent<Button>().isButtonActivated;
+        button2Active = button2Activated.GetComponent<Button>().isButtonActivated;
         if (cap != null && cap.GetComponent<CapController>().GetisOpen() && button1Active && button2Active) 
         {
             animBars.SetBool("Stage3", true);
