@@ -100,6 +100,10 @@ public class CanMovement : MonoBehaviour
         // Ground check each frame: any whatIsGround collider inside the feet circle counts as
         // grounded.
         isGrounded = Physics2D.OverlapCircle(feetPos.position, feetRadius, whatIsGround);
+        if (isGrounded)
+        {
+            isJumping = false;
+        }
 
         if(Input.GetKeyDown(KeyCode.Escape)) //quit current level
         {
@@ -123,12 +127,6 @@ public class CanMovement : MonoBehaviour
         }
         
 
-        if (isGrounded)
-        {
-            isJumping = false;
-        }
-
-        
     }
 
     /// <summary>
