@@ -103,7 +103,9 @@ namespace UnityEngine
         {
             if (paused)
             {
-                Play();
+                isPlaying = true;
+                paused = false;
+                Report("resumed");
             }
         }
 
