@@ -45,6 +45,7 @@ public static class Scenes
         Make("SoundTest", 0, 0).AddComponent<TrySounds>();
         Floor(0, -4, 6);
         GameObject bottle = Body("MenuBottle", 0, -3.4f, 0.5f, 1.2f);
+        bottle.AddComponent<Animator>();
         Add<bottleJumpAnim>(bottle, ("whatIsGround", (LayerMask)(1 << GroundLayer)), ("feetPos", Make("MenuBottleFeet", 0, -4, bottle).transform), ("feetRadius", 0.1f));
     }
 
@@ -151,7 +152,6 @@ public static class Scenes
         GameObject body = Make(name, x, y);
         body.AddComponent<Rigidbody2D>();
         Box(body, width, height, false);
-        body.AddComponent<Animator>();
         return body;
     }
 
@@ -160,6 +160,7 @@ public static class Scenes
         GameObject player = Body(name, x, height / 2, 0.6f, height);
         player.tag = "Player";
         player.layer = layer;
+        player.AddComponent<Animator>();
         GameObject reach = Make(name + "Reach", x, height / 2, player);
         reach.tag = childTag;
         Box(reach, 0.6f, height, true);

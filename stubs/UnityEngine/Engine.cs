@@ -13,7 +13,7 @@ namespace UnityEngine
         public static string[] buildList;
         public static Action<string> builder;
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static int frame;
+        internal static int frame;
         public static bool quit;
         internal static int activeScene = -1;
         internal static int? pendingScene;
