@@ -77,6 +77,13 @@ public class BottleController : MonoBehaviour
 
     void Update()
     {
+        //solucion errordejump
+        isGrounded = Physics2D.OverlapCircle(feetPos.position, feetRadius, whatIsGround);
+        if (isGrounded)
+        {
+            isJumping = false;
+        }
+
         switch (state)
         {
             case State.NORMAL:
@@ -111,13 +118,6 @@ public class BottleController : MonoBehaviour
 
                 }
                 break;
-        }
-
-        //solucion errordejump
-        isGrounded = Physics2D.OverlapCircle(feetPos.position, feetRadius, whatIsGround);
-        if (isGrounded)
-        {
-            isJumping = false;
         }
 
         // Step sound plays while moving on x in any state and stops when x velocity is exactly

@@ -113,7 +113,7 @@ public class CanMovement : MonoBehaviour
         if(!caScript.isMiniCan){
             // Button-down is read in Update because it is true for one frame only and can fall
             // between physics steps.
-            if (Input.GetButtonDown("Vertical") && isGrounded) //jump
+            if (Input.GetButtonDown("Vertical") && isGrounded && canJump) //jump
             {
                 // Setting the whole velocity also zeroes horizontal speed; Move builds it up again
                 // from zero on the following steps.

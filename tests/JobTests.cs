@@ -96,6 +96,7 @@ public class JobTests
         Run(1, KeyCode.W);
         Run(10);
         Assert.True(bottle.transform.position.y > 1);
+        Assert.True(Find<Animator>("Bottle").GetBool("isJumping"));
         Run(80, KeyCode.A);
         Run(40);
         Assert.Equal(1, Saw("Bottle trigger BottleBreak"));
