@@ -13,7 +13,6 @@ public class Button : MonoBehaviour
 
     private void Start()
     {
-        TextMeshPro TextTextActivate = TextActivate.gameObject.GetComponent<TextMeshPro>();
         TextActivate.gameObject.SetActive(false);
     }
 

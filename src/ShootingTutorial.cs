@@ -7,7 +7,6 @@ public class ShootingTutorial : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        ShootingText.gameObject.GetComponent<TextMeshPro>();
         // Hidden at start, then shown only while a Player-tagged collider is inside this trigger.
         ShootingText.gameObject.SetActive(false);
     }

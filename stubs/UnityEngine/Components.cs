@@ -143,8 +143,4 @@ namespace TMPro
     public class TextMeshProUGUI : UnityEngine.Component
     {
     }
-
-    public class TextMeshPro : UnityEngine.Component
-    {
-    }
 }
