@@ -42,7 +42,7 @@ public class AudioManager : MonoBehaviour
     public void Play(string name)
     {
         // Unknown names are ignored by Play, Pause, Resume and Stop; IsPlaying has no such check.
-        Sound s = Array.Find(sounds, Sound => Sound.name == name); 
+        Sound s = Array.Find(sounds, sound => sound.name == name); 
 
         if (s == null)
         {
@@ -53,7 +53,7 @@ public class AudioManager : MonoBehaviour
 
     public void Pause(string name)
     {
-        Sound s = Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = Array.Find(sounds, sound => sound.name == name);
 
         if (s == null)
         {
@@ -65,7 +65,7 @@ public class AudioManager : MonoBehaviour
 
     public void Resume(string name)
     {
-        Sound s = Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = Array.Find(sounds, sound => sound.name == name);
 
         if (s == null)
         {
@@ -107,7 +107,7 @@ public class AudioManager : MonoBehaviour
 
     public void Stop(string name)
     {
-        Sound s = Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = Array.Find(sounds, sound => sound.name == name);
 
         if (s == null)
         {
@@ -121,7 +121,7 @@ public class AudioManager : MonoBehaviour
     {
         // With an unknown name Array.Find returns null and reading source throws, so callers must
         // pass a name present in sounds.
-        Sound s = Array.Find(sounds, Sound => Sound.name == name);
+        Sound s = Array.Find(sounds, sound => sound.name == name);
         return s.source.isPlaying;
     }
 }
