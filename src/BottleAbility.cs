@@ -94,7 +94,7 @@ public class BottleAbility : MonoBehaviour
         AudioManager.instance.Play("open");
         stopShooting = false;
         // Direction runs from body to cap, so the cap flies out along the bottle's aim.
-        Vector2 dir =(Vector2)(capTransform.position-bodyTransform.position).normalized;
+        Vector2 dir =(capTransform.position-bodyTransform.position).normalized;
 
         capObject = Instantiate(capPrefab,capTransform.position,capTransform.rotation);
 
