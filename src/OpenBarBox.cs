@@ -22,9 +22,9 @@ public class OpenBarBox : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        activeButton1 = button1.GetComponent<HoldingGreenButton>().ButtonActive;
-        activeButton2 = button2.GetComponent<HoldingGreenButton>().ButtonActive;
-        activeButton3 = button3.GetComponent<HoldingGreenButton>().ButtonActive;
+        activeButton1 = button1.ButtonActive;
+        activeButton2 = button2.ButtonActive;
+        activeButton3 = button3.ButtonActive;
 
         // The trigger is set again every frame for as long as all three stay active.
         if(activeButton1 == true && activeButton2 == true && activeButton3 == true)

@@ -22,9 +22,9 @@ public class OpenbarsLvl3 : MonoBehaviour
     {
         // Bars rise only while all three buttons report ButtonActive together; the trigger is set
         // again every frame that holds.
-        activeButton1 = button1.GetComponent<HoldingGreenButton>().ButtonActive;
-        activeButton2 = button2.GetComponent<HoldingGreenButton>().ButtonActive;
-        activeButton3 = button3.GetComponent<HoldingGreenButton>().ButtonActive;
+        activeButton1 = button1.ButtonActive;
+        activeButton2 = button2.ButtonActive;
+        activeButton3 = button3.ButtonActive;
 
         if (activeButton1 && activeButton2 && activeButton3)
         {
